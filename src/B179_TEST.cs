@@ -10,11 +10,58 @@ namespace B179_TEST
 	
 	public partial class B179_TEST : Form
 	{
+		const int NUM_DEV_MAX = 256;
+		
+		dev_info dev_info = new dev_info();
+		diag_all diag_all = new diag_all();
+		connection connection = new connection();
+		parameters parameters = new parameters();
+		riassunto_diagnostica riassunto_diagnostica = new riassunto_diagnostica();
+		device device = new device();
+		
+		Graphics formGraphics;
+		Button[] button_status = new Button[NUM_DEV_MAX];
+		byte[] bufferpresenze = new byte[1024];
+		byte[] bufferpresenze_ordinate0 = new byte[1024];
+		byte[] bufferpresenze_ordinate1 = new byte[1024];
+		byte[] tutto = new byte[17408];
+		byte[] tutto_old = new byte[17408];
+		byte[] rec_ip_address = new byte[4];
+		
+		string riassunto, global_riassunto, global_dev_str, str_mem = "";
+		string n_errori, n_pacchetti_ricevuti, n_bytes_ricevuti;
+		uint num_errori, num_pacchetti_ricevuti, num_bytes_ricevuti, num_bytes_campo, tempo_di_test;
+		uint tot_errori, tot_pacchetti_ricevuti, tot_bytes_ricevuti, global_tempo_di_test;
+		int name_del_connesso, showloop, num_dev_set, trovati_su_loop_1, trovati_su_loop_2, contatore_errori;
+		int flags, startprg, stopprg, crcprg, startfpga, stopfpga, crcfpga;
+		bool boot_mode, error_seriale, obbligato, showgraph, grafocampione, stringa_diag_cambiata, ctrl1, ctrl2;
+		System.IO.FileStream inputfile;
+		System.IO.BinaryReader rinputfile;
+		
+		public B179_TEST()
+		{
+			for (int i = 0; i < NUM_DEV_MAX; i++)
+			{
+				button_status[i] = new Button();
+				button_status[i].Size = new Size(40, 40);
+				button_status[i].Text = i.ToString();
+				button_status[i].Visible = false;
+			}
+			InitializeComponent();
+			panelgrafo.Controls.AddRange(button_status);
+			formGraphics = panelgrafo.CreateGraphics();
+			if (System.IO.File.Exists("config.CNY")) readfromfile("config.CNY");
+			init_list_devices();
+			parameters.Devices.SelectedIndexChanged += Devices_SelectedIndexChanged;
+			parameters.projectnameBox.Leave += delegate { init_list_devices(); };
+			connection.onLAN.CheckedChanged += showConnectionParameterToolStripMenuItem_Click;
+		}
+		
 		private void modbus_esegui_lettura(ushort index, bool display)
 		{
 			byte[] bytes = new byte[200];
 
-			modbuscall((ushort)0xF7,3,(ushort)(index*128),28,bytes);
+			modbuscall((Byte)0xF7,3,(ushort)(index*128),28,bytes);
 			
 			riassunto = "";
 			if (dev_info.dati_pronti)

@@ -790,6 +790,57 @@ private void update_network()
             }
         }
 
+        private void load_serials_port()
+        {
+            connection.serialport.Items.Clear();
+            connection.serialport.Items.AddRange(SerialPort.GetPortNames());
+        }
+
+        private void invia_su_seriale(string porta, string baud, string testo, bool pulisci)
+        {
+            error_seriale = true;
+            if (!connection.serialPort1.IsOpen)
+            {
+                if (porta != "")
+                    connection.serialPort1.PortName = porta;
+                connection.serialPort1.ReadTimeout = 500;
+                connection.serialPort1.WriteTimeout = 500;
+                connection.serialPort1.BaudRate = Convert.ToInt32(baud);
+                connection.serialPort1.Handshake = Handshake.None;
+                connection.serialPort1.Parity = Parity.None;
+                connection.serialPort1.DataBits = 8;
+                connection.serialPort1.StopBits = StopBits.One;
+                connection.serialPort1.Open();
+            }
+            if (pulisci)
+                connection.serialPort1.DiscardInBuffer();
+            connection.serialPort1.Write(testo);
+            error_seriale = false;
+        }
+
+        private void sendpacchettoudp(string ipaddress, Byte[] data, int numbytes)
+        {
+            Byte[] readBuffer = new Byte[400];
+            UdpClient udpClient = new UdpClient();
+            dev_info.dati_pronti = false;
+            try
+            {
+                udpClient.Client.ReceiveTimeout = 1000;
+                udpClient.Connect(ipaddress, Convert.ToInt32(connection.portip.Text));
+                udpClient.Send(data, numbytes);
+                System.Net.IPEndPoint remoto = new System.Net.IPEndPoint(System.Net.IPAddress.Any, 0);
+                Byte[] receiveBytes = udpClient.Receive(ref remoto);
+                Array.Copy(receiveBytes, readBuffer, Math.Min(receiveBytes.Length, readBuffer.Length));
+                dev_info.riempidabuffer(readBuffer);
+                dev_info.dati_pronti = true;
+            }
+            catch
+            {
+                dev_info.dati_pronti = false;
+            }
+            udpClient.Close();
+        }
+
         private void modbuscall(Byte address, Byte function, ushort startaddress, ushort numdati , Byte[] puntadati)
         {
             int i,xx;

@@ -118,6 +118,18 @@ namespace B179_TEST
 		}
 
 		
+		private void mostra_colori()
+		{
+			for (int i=0; i<NUM_DEV_MAX; i++)
+				button_status[i].Visible = visualizzaBottoniToolStripMenuItem.Checked && (diag_all.presenze[i] != 0);
+		}
+		
+		private void nascondi_colori()
+		{
+			for (int i=0; i<NUM_DEV_MAX; i++)
+				button_status[i].Visible = false;
+		}
+		
 		public Color ret_color(byte colore)
 		{
 			Color ret;

@@ -25,6 +25,12 @@ namespace B179_TEST
             this.Refresh();
        
         }
+        public void visualizza_panelgrafo()
+        {
+            mainpanel.Visible = false;
+            this.panelgrafo.Visible = true;
+            this.Refresh();
+        }
         // ------------------------------------------------------------------
         // ----------------GESTIONE TASTIERA -------------------------------
         // ------------------------------------------------------------------
@@ -113,6 +119,32 @@ namespace B179_TEST
                 if (connection.serialPort1.IsOpen) connection.serialPort1.Close();
             }
             catch{}
+        }
+        private void savetofile(string nomefile)
+        {
+            StreamWriter tw = new StreamWriter(nomefile);
+            foreach (Control campo in campi_salvati())
+            {
+                if (campo is CheckBox) tw.WriteLine(((CheckBox)campo).Checked.ToString());
+                else tw.WriteLine(campo.Text);
+            }
+            tw.Close();
+        }
+        private void readfromfile(string nomefile)
+        {
+            string[] righe = File.ReadAllLines(nomefile);
+            Control[] campi = campi_salvati();
+            for (int i = 0; i < campi.Length && i < righe.Length; i++)
+            {
+                if (campi[i] is CheckBox) ((CheckBox)campi[i]).Checked = (righe[i] == "True");
+                else campi[i].Text = righe[i];
+            }
+        }
+        private Control[] campi_salvati()
+        {
+            return new Control[] { connection.onLAN, connection.addressip, connection.portip, connection.serialport, connection.serial_speed,
+                connection.textBox_ID_DEVICE, connection.EnableAUDIO, parameters.projectnameBox, parameters.RBFfileBox, parameters.BinfileBox,
+                parameters.chkhardware, parameters.chksoftware, parameters.chksalva, parameters.chkshowerrors };
         }
      
         private string read_generico_lan(string ipaddress, string str, int port, int delay)
@@ -263,6 +295,28 @@ namespace B179_TEST
               read_boot_vers();
 
            
+        }
+        private void read_boot_vers()
+        {
+            invia_comando_e_ritorna_stringa("READBOOTVERSION", 1000, 27, true, false);
+        }
+        private void go_to_boot()
+        {
+            invia_comando_e_ritorna_stringa("GO_TO_BOOT", 1000, 12, true, false);
+            boot_mode = true;
+        }
+        private void go_to_app()
+        {
+            invia_comando_e_ritorna_stringa("GO_TO_APP", 1000, 12, true, false);
+            boot_mode = false;
+        }
+        private void attesa_sconnessione_e_riconnessione()
+        {
+            for (int tentativi = 0; tentativi < 10; tentativi++)
+            {
+                if (invia_comando_e_ritorna_stringa("READSTATUS", 1000, 27, true, false).Contains("OPTICAL FIBER VER P")) break;
+                Thread.Sleep(500);
+            }
         }
         private void timer3_Tick(object sender, EventArgs e)
         {
