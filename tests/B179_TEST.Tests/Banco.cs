@@ -45,13 +45,20 @@ namespace B179_TEST.Tests
 		public const string IP = "10.179.0.2";
 		protected readonly string Cartella;
 		protected global::B179_TEST.B179_TEST form;
-		Timer modale;
+		Timer modale, guardia;   // guardia closes a box that no test expects, so a broken job fails
 
 		protected Banco()
 		{
 			Cartella = Path.Combine(Path.GetTempPath(), "b179test_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Cartella);
 			Environment.CurrentDirectory = Cartella;
+			guardia = new Timer { Interval = 3000 };
+			guardia.Tick += delegate
+			{
+				if (modale != null && modale.Enabled) return;
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) f.Close();
+			};
+			guardia.Start();
 		}
 
 		// Brings up the stand-in (fresh state) and opens the program connected to it over LAN.
@@ -73,6 +80,7 @@ namespace B179_TEST.Tests
 		{
 			if (form != null) form.Dispose();
 			if (modale != null) modale.Dispose();
+			guardia.Dispose();
 		}
 
 		protected T Campo<T>(string nome)
