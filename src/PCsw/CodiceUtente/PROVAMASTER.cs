@@ -912,10 +912,14 @@ namespace B179_TEST
             return -1;
         }
   
+        bool in_imposta;   // Mono ridisegna panelgrafo mentre un bottone viene nascosto: niente rientro
         public void imposta()
         {
+            if (in_imposta) return;
+            in_imposta = true;
             if (showgraph) imposta_graph();
             else imposta_table();
+            in_imposta = false;
         }
         public void imposta_table()
         {
