@@ -48,7 +48,7 @@ def counters(i):
     ip = bytes([10, 179, 0, 100 + i]) if tipo(i) % 16 == 3 else bytes(4)
     valori = [packets * (i % 3) // 1000, packets, packets * 64, ms]
     return struct.pack('<IIII', *[v & 0xFFFFFFFF for v in valori]) + ip + \
-        struct.pack('<I', packets * 48 & 0xFFFFFFFF)
+        struct.pack('<I', packets * 12 & 0xFFFFFFFF)
 
 
 def memoria(n):
