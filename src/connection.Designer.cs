@@ -221,7 +221,6 @@ namespace B179_TEST
 			this.Controls.Add(this.onLAN);
 			this.Name = "connection";
 			this.Text = "CONNECTION";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.connection_FormClosing);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

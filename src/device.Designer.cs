@@ -49,7 +49,6 @@ namespace B179_TEST
 			this.Controls.Add(this.textBox_device);
 			this.Name = "device";
 			this.Text = "DEVICE";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.device_FormClosing);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace B179_TEST
 {
-	public partial class device : Form
+	public partial class device : finestra
 	{
 		public device()
 		{
@@ -27,13 +27,6 @@ namespace B179_TEST
 				"SOURCE 0 = " + dati.source_pkt0.ToString() + (dati.source_sfp0 ? " SFP" : "") + "\r\n" +
 				"SOURCE 1 = " + dati.source_pkt1.ToString() + (dati.source_sfp1 ? " SFP" : "");
 			Show();
-		}
-
-		private void device_FormClosing(object sender, FormClosingEventArgs e)
-		{
-			if (e.CloseReason != CloseReason.UserClosing) return;
-			e.Cancel = true;
-			Hide();
 		}
 	}
 }

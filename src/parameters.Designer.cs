@@ -166,7 +166,6 @@ namespace B179_TEST
 			this.Controls.Add(this.label1);
 			this.Name = "parameters";
 			this.Text = "PROGRAMMING PARAMETERS";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.parameters_FormClosing);
 			this.panel1.ResumeLayout(false);
 			this.panel1.PerformLayout();
 			this.ResumeLayout(false);

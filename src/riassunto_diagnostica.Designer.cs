@@ -147,7 +147,6 @@ namespace B179_TEST
 			this.Controls.Add(this.label1);
 			this.Name = "riassunto_diagnostica";
 			this.Text = "DIAGNOSTIC SUMMARY";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.riassunto_diagnostica_FormClosing);
 			this.VisibleChanged += new System.EventHandler(this.riassunto_diagnostica_VisibleChanged);
 			this.ResumeLayout(false);
 			this.PerformLayout();

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace B179_TEST
 {
-	public partial class riassunto_diagnostica : Form
+	public partial class riassunto_diagnostica : finestra
 	{
 		public int time;                                        // ms a finestra visibile, 0 = sempre
 
@@ -38,13 +38,6 @@ namespace B179_TEST
 		private void timer1_Tick(object sender, EventArgs e)
 		{
 			timer1.Stop();
-			Hide();
-		}
-
-		private void riassunto_diagnostica_FormClosing(object sender, FormClosingEventArgs e)
-		{
-			if (e.CloseReason != CloseReason.UserClosing) return;
-			e.Cancel = true;
 			Hide();
 		}
 	}

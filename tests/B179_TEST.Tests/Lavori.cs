@@ -43,7 +43,7 @@ namespace B179_TEST.Tests
 		{
 			Apri();
 			Form connessione = Campo<Form>("connection");
-			connessione.Hide();
+			connessione.Close();
 			Clic("sETCONNECTIONToolStripMenuItem");
 			Assert.True(connessione.Visible);
 			Assert.True(Controllo<TextBox>("connection", "addressip").Visible);
@@ -52,7 +52,7 @@ namespace B179_TEST.Tests
 			Assert.False(Controllo<TextBox>("connection", "addressip").Visible);
 			Assert.True(Controllo<ComboBox>("connection", "serialport").Visible);
 			Assert.Equal(SerialPort.GetPortNames().Length, Controllo<ComboBox>("connection", "serialport").Items.Count);
-			connessione.Hide();
+			connessione.Close();
 			Clic("showConnectionParameterToolStripMenuItem");
 			Assert.True(connessione.Visible);
 		}
@@ -69,7 +69,7 @@ namespace B179_TEST.Tests
 			Assert.Equal(new object[] { "1", "11", "ALL" }, dispositivi.Items.Cast<object>());
 			dispositivi.SelectedIndex = 1;
 			Assert.Equal("11", Controllo<TextBox>("parameters", "RBFfileBox").Text);
-			Campo<Form>("parameters").Hide();
+			Campo<Form>("parameters").Close();
 			Tasti(Keys.F1, Keys.F1, Keys.F1);
 			Clic("setPRGParametersToolStripMenuItem");
 			Assert.True(Campo<Form>("parameters").Visible);
