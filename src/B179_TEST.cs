@@ -358,7 +358,7 @@ namespace B179_TEST
 			System.IO.StreamWriter tw = new System.IO.StreamWriter(str);
 			try
 			{
-				tw.WriteLine("ID,TYPE,NUM FIBRE,CONN F 1, CONN F 2,VERSION, IO,IN1,IN2,IN3,IN4,OUT1,OUT2,OUT3,OUT4,DESCRIPTION,ERRORS,PACKETS,BYTES,TIME TEST,");
+				tw.WriteLine("ID,TYPE,NUM FIBRE,CONN F 1, CONN F 2,VERSION, IO,IN1,IN2,IN3,IN4,OUT1,OUT2,OUT3,OUT4,DESCRIPTION,ERRORS,PACKETS,BYTES,PPM,TIME TEST,BAND USE,");
 				for (i = 0; i < Griglia.RowCount; i++)
 				{
 					mystr="";
@@ -380,7 +380,7 @@ namespace B179_TEST
 						}
 						// end j
 					}
-					global_dev_str = global_dev_str + mystr;
+					global_dev_str = global_dev_str + mystr + "\r\n";
 					tw.WriteLine(mystr);
 					// end i
 				}

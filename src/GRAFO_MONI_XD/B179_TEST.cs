@@ -523,6 +523,9 @@ namespace B179_TEST
 						
 						button_status[bufferpresenze_ordinate0[i]].Top = y[i] - 20;
 						
+						pen.StartCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
+						pen.EndCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
+						
 						
 						
 						
@@ -609,6 +612,9 @@ namespace B179_TEST
 						button_status[bufferpresenze_ordinate1[i]].Left = x[i] - 20;
 						
 						button_status[bufferpresenze_ordinate1[i]].Top = y[i] - 20;
+						
+						pen.StartCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
+						pen.EndCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
 						
 						
 						

@@ -289,6 +289,8 @@ namespace B179_TEST.Tests
 			Assert.StartsWith("ID,TYPE,", righe[0]);
 			Assert.Equal("1,RS485,2 ,2 <>,8,1.2.3,NO,False,False,False,False,False,False,False,False,... Device connected,,,,,,,", righe[1]);
 			Assert.StartsWith("-,TOT,", righe[9]);
+			Assert.Equal(new[] { "BYTES", "PPM", "TIME TEST", "BAND USE", "" }, righe[0].Split(',').Skip(18));
+			Assert.Equal(string.Join("\r\n", righe.Skip(1)) + "\r\n", Campo<string>("global_dev_str"));
 		}
 
 		[Fact]
