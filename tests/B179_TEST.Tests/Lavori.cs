@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -340,6 +341,14 @@ namespace B179_TEST.Tests
 			Clic("uPDATEHARDWAREToolStripMenuItem");
 			Assert.Equal("DONE!!!", Testo);
 			Assert.Equal(LE(1000).Concat(fpga), Flash(1, 0, 1004));
+			// back in application mode the device refuses bare writes; at 50 errors only 2 tries a sector
+			Clic("gOTOAPPLICATIONToolStripMenuItem");
+			Imposta("contatore_errori", 50);
+			string titolo = null;
+			AlModale(f => { titolo = f.Text; f.Close(); });
+			Clic("uPDATEFIRMWAREToolStripMenuItem");
+			Assert.Equal("FIRMWARE PROGRAMMING ERROR ", titolo);
+			Assert.Equal("PROGRAMMING....008000", Testo);
 		}
 
 		[Fact]
@@ -382,6 +391,8 @@ namespace B179_TEST.Tests
 			Tasti(Keys.F1, Keys.F1, Keys.F1);
 			Clic("sETUPNETWORKDEVICEToolStripMenuItem");
 			Assert.Equal(banco, Flash(0, 0x68000, 302));
+			Controllo<TextBox>("parameters", "RBFfileBox").Text = "ALL";
+			Assert.Equal(1, form.GetType().GetMethod("write_configuration", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
 		}
 
 		[Fact]

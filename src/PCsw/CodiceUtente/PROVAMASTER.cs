@@ -384,7 +384,7 @@ namespace B179_TEST
                 testo = global_send_command(comando, 5);
                 tentativi++;
            }
-           if (tentativi == 5) if(!testo.Contains("O.K.")) risposta++;
+           if (tentativi == max) if(!testo.Contains("O.K.")) risposta++;
 
            aggiorna_testo("PROGRAMMING" , testo, address);
 
@@ -671,6 +671,8 @@ namespace B179_TEST
             }
             catch
             {
+                retcode++;
+                if (inputfile != null) inputfile.Close();
             }
             return retcode;
         }
