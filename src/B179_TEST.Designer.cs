@@ -644,8 +644,8 @@ namespace B179_TEST
 			this.MainMenuStrip = this.menuStrip1;
 			this.Name = "B179_TEST";
 			this.Text = "B179 TEST - OPTICAL FIBER VER P.179";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GSMtest_Leave);
-			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DM365TERM_KeyPress);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.B179_TEST_FormClosing);
+			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.B179_TEST_KeyDown);
 			this.menuStrip1.ResumeLayout(false);
 			this.menuStrip1.PerformLayout();
 			this.panelgrafo.ResumeLayout(false);

@@ -34,7 +34,7 @@ namespace B179_TEST
         // ------------------------------------------------------------------
         // ----------------GESTIONE TASTIERA -------------------------------
         // ------------------------------------------------------------------
-        private void DM365TERM_KeyPress(object sender, KeyEventArgs e)
+        private void B179_TEST_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyCode)
             {
@@ -110,7 +110,7 @@ namespace B179_TEST
 			        break;
             }
         }
-        private void GSMtest_Leave(object sender, EventArgs e)
+        private void B179_TEST_FormClosing(object sender, EventArgs e)
         {
 
             savetofile("config.CNY");

@@ -343,10 +343,10 @@ namespace B179_TEST
 				
 		private void pRINTGRIDToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			savecvs("devices.csv");
+			savecsv("devices.csv");
 		}
 
-		private void savecvs(string str)
+		private void savecsv(string str)
 		{
 			// richiamato da pRINTGRIDToolStripMenuItem_Click
 			
