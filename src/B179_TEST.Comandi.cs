@@ -136,7 +136,7 @@ namespace B179_TEST
                     conta_frecce = 2;
                     egraph.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
                 }
-                egraph.Width = (float)ret_size(conta_frecce);
+                egraph.Width = ret_size(conta_frecce);
                 egraph.Color = ret_color(conta_frecce);
                 try { 
                 if (i == NUM_DEV_MAX - 1)
@@ -210,7 +210,7 @@ namespace B179_TEST
                     conta_frecce = 8;
                     egraph.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
                 }
-                egraph.Width = (float)ret_size(conta_frecce);
+                egraph.Width = ret_size(conta_frecce);
                 egraph.Color = ret_color(conta_frecce);
                 try { 
                 if (i == 0)

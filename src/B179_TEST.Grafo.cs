@@ -430,16 +430,16 @@ namespace B179_TEST
 				dev0[i] = diag_all.diag[bufferpresenze_ordinate0[i]].name;
 				
 				if (i < num_dev)
-					succ[i] = (int) bufferpresenze_ordinate0[i+1];
+					succ[i] = bufferpresenze_ordinate0[i+1];
 				
 				else
-					succ[i] = (int) bufferpresenze_ordinate0[0];
+					succ[i] = bufferpresenze_ordinate0[0];
 				
 				
 				if (i > 0)
-					prec[i] = (int) bufferpresenze_ordinate0[i-1];
+					prec[i] = bufferpresenze_ordinate0[i-1];
 				else
-					prec[i] = (int) bufferpresenze_ordinate0[num_dev-1];
+					prec[i] = bufferpresenze_ordinate0[num_dev-1];
 
 				
 				
@@ -448,16 +448,16 @@ namespace B179_TEST
 				
 				
 				if (i < num_dev)
-					succ_b[i] = (int) (bufferpresenze_ordinate1[i+1]);
+					succ_b[i] = bufferpresenze_ordinate1[i+1];
 				
 				else
-					succ_b[i] = (int) bufferpresenze_ordinate1[0];
+					succ_b[i] = bufferpresenze_ordinate1[0];
 				
 				
 				if (i > 0)
-					prec_b[i] = (int) bufferpresenze_ordinate1[i-1];
+					prec_b[i] = bufferpresenze_ordinate1[i-1];
 				else
-					prec_b[i] = (int) (bufferpresenze_ordinate1[num_dev-1]);
+					prec_b[i] = bufferpresenze_ordinate1[num_dev-1];
 				
 					
 			}

@@ -61,7 +61,7 @@ namespace B179_TEST
 		{
 			byte[] bytes = new byte[200];
 
-			modbuscall((Byte)0xF7,3,(ushort)(index*128),28,bytes);
+			modbuscall(0xF7,3,(ushort)(index*128),28,bytes);
 			
 			riassunto = "";
 			if (dev_info.dati_pronti)
@@ -151,7 +151,7 @@ namespace B179_TEST
 						Griglia.Rows[i].Cells[18].Value = n_bytes_ricevuti;
 						if (num_pacchetti_ricevuti != 0)
 						{
-							ppm = ((ulong) 1000000 * (ulong) num_errori)/(ulong) num_pacchetti_ricevuti;
+							ppm = ((ulong) 1000000 * num_errori)/num_pacchetti_ricevuti;
 							Griglia.Rows[i].Cells[19].Value = ppm ;
 						}
 						else
@@ -166,13 +166,13 @@ namespace B179_TEST
 						if (tempo_di_test!=0)
 						{
 							if ((diag_all.diag[index].type_number%16)==3)
-								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/(float)100000000);
+								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/100000000);
 							else if ((diag_all.diag[index].type_number%16)==2)
-								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/(float)1000000);
+								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/1000000);
 							else if ((diag_all.diag[index].type_number%16)==1)
-								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/(float)100000);
+								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/100000);
 							else if ((diag_all.diag[index].type_number%16)==0)
-								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/(float)100000);
+								bpm = (float)(((float) num_bytes_campo*8*1000/tempo_di_test)/100000);
 						}
 						else
 							bpm = 0;

@@ -48,15 +48,15 @@ namespace B179_TEST
             info.loop_1 = buffer[11 + offzperricezione];
             info.source_pkt0 = (UInt16)(buffer[12 + offzperricezione] + (buffer[13 + offzperricezione] * 256));
             info.source_pkt1 = (UInt16)(buffer[14 + offzperricezione] + (buffer[15 + offzperricezione] * 256));
-            info.error_number = (UInt32)(buffer[32 + offzperricezione] + (buffer[33 + offzperricezione] * 256u) + (buffer[34 + offzperricezione] * 256u * 256u) + (buffer[35 + offzperricezione] * 256u * 256u * 256u));
-            info.num_packets = (UInt32)(buffer[36 + offzperricezione] + (buffer[37 + offzperricezione] * 256u) + (buffer[38 + offzperricezione] * 256u * 256u) + (buffer[39 + offzperricezione] * 256u * 256u * 256u));
-            info.num_bytes_tot = (UInt32)(buffer[40 + offzperricezione] + (buffer[41 + offzperricezione] * 256u) + (buffer[42 + offzperricezione] * 256u * 256u) + (buffer[43 + offzperricezione] * 256u * 256u * 256u));
-            info.tempo_ms = (UInt32)(buffer[44 + offzperricezione] + (buffer[45 + offzperricezione] * 256u) + (buffer[46 + offzperricezione] * 256u * 256u) + (buffer[47 + offzperricezione] * 256u * 256u * 256u));
+            info.error_number = buffer[32 + offzperricezione] + (buffer[33 + offzperricezione] * 256u) + (buffer[34 + offzperricezione] * 256u * 256u) + (buffer[35 + offzperricezione] * 256u * 256u * 256u);
+            info.num_packets = buffer[36 + offzperricezione] + (buffer[37 + offzperricezione] * 256u) + (buffer[38 + offzperricezione] * 256u * 256u) + (buffer[39 + offzperricezione] * 256u * 256u * 256u);
+            info.num_bytes_tot = buffer[40 + offzperricezione] + (buffer[41 + offzperricezione] * 256u) + (buffer[42 + offzperricezione] * 256u * 256u) + (buffer[43 + offzperricezione] * 256u * 256u * 256u);
+            info.tempo_ms = buffer[44 + offzperricezione] + (buffer[45 + offzperricezione] * 256u) + (buffer[46 + offzperricezione] * 256u * 256u) + (buffer[47 + offzperricezione] * 256u * 256u * 256u);
             info.ip_address0 = buffer[48 + offzperricezione];
             info.ip_address1 = buffer[49 + offzperricezione];
             info.ip_address2 = buffer[50 + offzperricezione];
             info.ip_address3 = buffer[51 + offzperricezione];
-            info.num_bytes_campo = (UInt32)(buffer[52 + offzperricezione] + (buffer[53 + offzperricezione] * 256u) + (buffer[54 + offzperricezione] * 256u * 256u) + (buffer[55 + offzperricezione] * 256u * 256u * 256u));
+            info.num_bytes_campo = buffer[52 + offzperricezione] + (buffer[53 + offzperricezione] * 256u) + (buffer[54 + offzperricezione] * 256u * 256u) + (buffer[55 + offzperricezione] * 256u * 256u * 256u);
         }
     }
 }
