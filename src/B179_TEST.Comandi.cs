@@ -13,7 +13,7 @@ namespace B179_TEST
     {
         public void prova_graph()
         {
-            int i, x, y, xcentr, ycentr;
+            int i;
             int NUM_DEV_MAX = 50;
             num_dev_set = ShowInputDialog("Insert the number of devices in the NET ");
             NUM_DEV_MAX = num_dev_set;
@@ -21,11 +21,10 @@ namespace B179_TEST
             grafocampione = true;
             formGraphics.Clear(Color.FromArgb(40, 40, 40));
 
-            int xdx, xsx, ydw, yup;
+            int xdx;
 
             Pen egraph;
 
-            SolidBrush myBrush = new SolidBrush(Color.YellowGreen);
             Byte conta_frecce;
 
             Point[] points = new Point[NUM_DEV_MAX];
@@ -58,18 +57,10 @@ namespace B179_TEST
             }
 
             xdx = panelgrafo.Width - 50;
-            ydw = panelgrafo.Height;
-            xsx = xdx - 30;
-            yup = (ydw - 30);
-            xcentr = xdx + 30;
-            ycentr = ydw + 30;
 
-            x = this.Width / 2 - xdx;
-            y = this.Height / 2 - ydw;
 
-            int a, b;
+            int a;
             a = xdx / 60;
-            b = ydw / 80;
 
             for (i = 0; i < NUM_DEV_MAX; i++)
             {

@@ -258,14 +258,7 @@ namespace B179_TEST
 		
 		public int ret_size(byte colore)
 		{
-			int res = 8;
-			
-			
-			res = 4;
-			
-			
-			
-			return res;
+			return 4;
 		}
 
 
@@ -331,7 +324,7 @@ namespace B179_TEST
 			
 			
 			
-			DialogResult result = inputBox.ShowDialog();
+			inputBox.ShowDialog();
 			
 			try
 			{
@@ -370,7 +363,6 @@ namespace B179_TEST
 			formGraphics.Clear(Color.FromArgb(40,40,40));
 			
 			
-			Brush br = new SolidBrush(System.Drawing.Color.YellowGreen);
 			
 			byte color;
 			
@@ -843,7 +835,6 @@ namespace B179_TEST
 			formGraphics.Clear(Color.FromArgb(40,40,40));
 			
 			
-			Brush br = new SolidBrush(System.Drawing.Color.YellowGreen);
 			
 			byte color;
 			
@@ -852,13 +843,10 @@ namespace B179_TEST
 			System.Drawing.Point[] p1 = new System.Drawing.Point[num_dev];
 			
 			int[] dev0 = new int[num_dev];
-			int[] dev0b = new int[num_dev];
 			
 			int[] prec = new int[num_dev];
-			int[] prec_b = new int[num_dev];
 			
 			int[] succ = new int[num_dev];
-			int[] succ_b = new int[num_dev];
 			
 			int[] y = new int[num_dev];
 			int[] x = new int[num_dev];
@@ -872,7 +860,6 @@ namespace B179_TEST
 			
 			int dev_per_riga = (panelgrafo.Width - 50) / 60;
 			
-			int dev_per_colonna = panelgrafo.Height / 80;
 			
 			
 			

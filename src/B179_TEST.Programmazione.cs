@@ -209,8 +209,6 @@ namespace B179_TEST
                 testo_da_mostrare.Text = "---------------";
                 this.Refresh();
             }
-            Socket test = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            test.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 100);
 
             byte[] bytes = Encoding.ASCII.GetBytes(str);
             UdpClient udpClient = new UdpClient(port);
@@ -260,7 +258,7 @@ namespace B179_TEST
                 }
                 if (connection.serialPort1.BytesToRead > 0)
                 {
-                    string c = connection.serialPort1.ReadExisting();
+                    connection.serialPort1.ReadExisting();
                 }
                 if (str != "")  connection.serialPort1.WriteLine(str);
                 
@@ -692,7 +690,6 @@ namespace B179_TEST
             int cont = 0 ;
             string testo ="";
             int n_rx = 0;
-            string verifica="";
             testo_da_mostrare.Text = "ATTESA RISPOSTA.............";
             if (connection.onLAN.Checked)
             {
@@ -732,8 +729,7 @@ namespace B179_TEST
                     }
                     if (n_rx != 0)
                     {
-                        if (feedback_from_fibra) testo = connection.serialPort1.ReadExisting();
-                        else testo = connection.serialPort1.ReadExisting();
+                        testo = connection.serialPort1.ReadExisting();
                     }
                     if (feedback_from_fibra)
                     {
@@ -756,8 +752,7 @@ namespace B179_TEST
                                         testo = connection.serialPort1.ReadExisting();
                                     }
                                 }
-                                verifica = testo;
-                                if (!verifica.Contains(command))
+                                if (!testo.Contains(command))
                                 {
                                     testo = "O.K.&NO_LOOP";
                                     contatore_errori++;
@@ -926,7 +921,6 @@ namespace B179_TEST
         public void imposta_table()
         {
             int i,j,numpresenti=0;
-            int k = 0;
      
             Griglia.Visible = true;
             Griglia.BringToFront();
@@ -944,7 +938,6 @@ namespace B179_TEST
                 } 
             }
 
-            k = numpresenti;
             numpresenti = 0;
 
 

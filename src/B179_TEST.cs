@@ -366,17 +366,11 @@ namespace B179_TEST
 					{
 						try
 						{
-							if (j<(Griglia.ColumnCount-1))
-								mystr = mystr + Griglia.Rows[i].Cells[j].Value.ToString() + ",";
-							else 
-								mystr = mystr + Griglia.Rows[i].Cells[j].Value.ToString() + ",";
+							mystr = mystr + Griglia.Rows[i].Cells[j].Value.ToString() + ",";
 						}
 						catch
 						{
-							if (j<(Griglia.RowCount-1))
-								mystr = mystr + ",";
-							else 
-								mystr = mystr + ",";
+							mystr = mystr + ",";
 						}
 						// end j
 					}
@@ -403,8 +397,7 @@ namespace B179_TEST
 		
 		private void gOTORESETToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string wrk1 = "";
-			wrk1 = invia_comando_e_ritorna_stringa("GO_TO_RESET",1000,12, true, false);
+			invia_comando_e_ritorna_stringa("GO_TO_RESET",1000,12, true, false);
 		}
 		
 		private void sETRELAYONTHEDEVICEToolStripMenuItem_Click(object sender, EventArgs e)
