@@ -14,9 +14,9 @@ namespace B179_TEST
         public void prova_graph()
         {
             int i;
-            int NUM_DEV_MAX = 50;
+            int num_dev;
             num_dev_set = ShowInputDialog("Insert the number of devices in the NET ");
-            NUM_DEV_MAX = num_dev_set;
+            num_dev = num_dev_set;
             // imposta griglia devices
             grafocampione = true;
             formGraphics.Clear(Color.FromArgb(40, 40, 40));
@@ -27,19 +27,19 @@ namespace B179_TEST
 
             Byte conta_frecce;
 
-            Point[] points = new Point[NUM_DEV_MAX];
-            int[] t = new int[NUM_DEV_MAX];
-            int[] conta = new int[NUM_DEV_MAX];
-            int[] succ = new int[NUM_DEV_MAX];
-            int[] ctrx = new int[NUM_DEV_MAX];
-            int[] ctry = new int[NUM_DEV_MAX];
+            Point[] points = new Point[num_dev];
+            int[] dev0 = new int[num_dev];
+            int[] prec = new int[num_dev];
+            int[] succ = new int[num_dev];
+            int[] x_linea_b = new int[num_dev];
+            int[] y_linea_b = new int[num_dev];
 
-            int[] p0 = new int[NUM_DEV_MAX];
-            int[] p1 = new int[NUM_DEV_MAX];
-            int[] p2 = new int[NUM_DEV_MAX];
-            int[] p3 = new int[NUM_DEV_MAX];
+            int[] y = new int[num_dev];
+            int[] x = new int[num_dev];
+            int[] x_linea = new int[num_dev];
+            int[] y_linea = new int[num_dev];
 
-            for (i = 0; i < NUM_DEV_MAX; i++)
+            for (i = 0; i < num_dev; i++)
             {
                 bufferpresenze_ordinate0[i] = (byte)(i + 1);
                 bufferpresenze_ordinate1[i] = (byte)(i + 1);
@@ -50,59 +50,59 @@ namespace B179_TEST
                 diag_all.diag[i + 1].source_pkt1 = (byte)(i + 2);
 
 
-                if (diag_all.diag[i + 1].source_pkt0 == 0) diag_all.diag[i + 1].source_pkt0 = (byte)NUM_DEV_MAX;
-                if (diag_all.diag[i + 1].source_pkt0 == NUM_DEV_MAX + 1) diag_all.diag[i + 1].source_pkt0 = 1;
-                if (diag_all.diag[i + 1].source_pkt1 == 0) diag_all.diag[i + 1].source_pkt1 = (byte)NUM_DEV_MAX;
-                if (diag_all.diag[i + 1].source_pkt1 == NUM_DEV_MAX + 1) diag_all.diag[i + 1].source_pkt1 = 1;
+                if (diag_all.diag[i + 1].source_pkt0 == 0) diag_all.diag[i + 1].source_pkt0 = (byte)num_dev;
+                if (diag_all.diag[i + 1].source_pkt0 == num_dev + 1) diag_all.diag[i + 1].source_pkt0 = 1;
+                if (diag_all.diag[i + 1].source_pkt1 == 0) diag_all.diag[i + 1].source_pkt1 = (byte)num_dev;
+                if (diag_all.diag[i + 1].source_pkt1 == num_dev + 1) diag_all.diag[i + 1].source_pkt1 = 1;
             }
 
             xdx = panelgrafo.Width - 50;
 
 
-            int a;
-            a = xdx / 60;
+            int dev_per_riga;
+            dev_per_riga = xdx / 60;
 
-            for (i = 0; i < NUM_DEV_MAX; i++)
+            for (i = 0; i < num_dev; i++)
             {
-                p0[i] = 80 * (i / a) + 100;
+                y[i] = 80 * (i / dev_per_riga) + 100;
 
-                if (((i / a) & 1) == 0)
-                    p1[i] = 60 * (i % a) + 80;
+                if (((i / dev_per_riga) & 1) == 0)
+                    x[i] = 60 * (i % dev_per_riga) + 80;
                 else
 
-                    p1[i] = 60 * (a - (i % a) - 1) + 80;
-                if (((i / a) & 1) == 0)
+                    x[i] = 60 * (dev_per_riga - (i % dev_per_riga) - 1) + 80;
+                if (((i / dev_per_riga) & 1) == 0)
                 {
-                    p2[i] = p1[i];
-                    p3[i] = p0[i] - 28;
-                    ctrx[i] = p1[i];
-                    ctry[i] = p0[i] + 28;
+                    x_linea[i] = x[i];
+                    y_linea[i] = y[i] - 28;
+                    x_linea_b[i] = x[i];
+                    y_linea_b[i] = y[i] + 28;
                 }
                 else
                 {
-                    p2[i] = p1[i];
-                    p3[i] = p0[i] + 28;
-                    ctrx[i] = p1[i];
-                    ctry[i] = p0[i] - 28;
+                    x_linea[i] = x[i];
+                    y_linea[i] = y[i] + 28;
+                    x_linea_b[i] = x[i];
+                    y_linea_b[i] = y[i] - 28;
                 }
 
 
-                points[i] = new Point(p1[i], p0[i]);
+                points[i] = new Point(x[i], y[i]);
 
                 // trova indice
 
 
-                t[i] = diag_all.diag[bufferpresenze_ordinate0[i]].name;
+                dev0[i] = diag_all.diag[bufferpresenze_ordinate0[i]].name;
 
-                succ[i] = t[i] + 1;
-                if (succ[i] > NUM_DEV_MAX) succ[i] = 1;
-                conta[i] = t[i] - 1;
-                if (conta[i] < 1) conta[i] = NUM_DEV_MAX;
+                succ[i] = dev0[i] + 1;
+                if (succ[i] > num_dev) succ[i] = 1;
+                prec[i] = dev0[i] - 1;
+                if (prec[i] < 1) prec[i] = num_dev;
             }
-            formGraphics.DrawString("LOOP  1", button_status[t[0]].Font, new SolidBrush(Color.White), 3, 26);
-            formGraphics.DrawString("LOOP  2", button_status[t[1]].Font, new SolidBrush(Color.White), 3, 52);
+            formGraphics.DrawString("LOOP  1", button_status[dev0[0]].Font, new SolidBrush(Color.White), 3, 26);
+            formGraphics.DrawString("LOOP  2", button_status[dev0[1]].Font, new SolidBrush(Color.White), 3, 52);
 
-            for (i = 0; i < NUM_DEV_MAX; i++)
+            for (i = 0; i < num_dev; i++)
             {
 
                 egraph = new Pen(Color.FromArgb(0, 0, 0), 2);
@@ -110,19 +110,19 @@ namespace B179_TEST
                 conta_frecce = 0;
 
                 formGraphics.DrawEllipse(new Pen(Color.White, 5), points[i].X - 20, points[i].Y - 20, 40, 40);
-                formGraphics.DrawString(t[i].ToString(), button_status[t[i]].Font,
+                formGraphics.DrawString(dev0[i].ToString(), button_status[dev0[i]].Font,
                new SolidBrush(Color.YellowGreen), points[i].X - 6, points[i].Y - 6);
 
                 //************* SAVE STATUS BUTTONS IN NEW POSITION
-                button_status[bufferpresenze_ordinate1[i]].Left = p1[i] - 20;
-                button_status[bufferpresenze_ordinate1[i]].Top = p0[i] - 20;
+                button_status[bufferpresenze_ordinate1[i]].Left = x[i] - 20;
+                button_status[bufferpresenze_ordinate1[i]].Top = y[i] - 20;
 
-                if (diag_all.diag[t[i]].source_pkt0 == diag_all.diag[succ[i]].name)
+                if (diag_all.diag[dev0[i]].source_pkt0 == diag_all.diag[succ[i]].name)
                 {
                     conta_frecce = 1;
                     egraph.EndCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
                 }
-                if (diag_all.diag[t[i]].source_pkt0 == diag_all.diag[conta[i]].name)
+                if (diag_all.diag[dev0[i]].source_pkt0 == diag_all.diag[prec[i]].name)
                 {
                     conta_frecce = 2;
                     egraph.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
@@ -130,56 +130,56 @@ namespace B179_TEST
                 egraph.Width = ret_size(conta_frecce);
                 egraph.Color = ret_color(conta_frecce);
                 try { 
-                if (i == NUM_DEV_MAX - 1)
+                if (i == num_dev - 1)
                 {
-                    if (((i / a) & 1) == 1)
+                    if (((i / dev_per_riga) & 1) == 1)
                     {
-                        formGraphics.DrawLine(egraph, p2[i], p3[i], p2[0], p3[i]);
+                        formGraphics.DrawLine(egraph, x_linea[i], y_linea[i], x_linea[0], y_linea[i]);
                         Point[] points00 = new Point[4];
-                        points00[0].X = p2[0];
-                        points00[0].Y = p3[i];
+                        points00[0].X = x_linea[0];
+                        points00[0].Y = y_linea[i];
                         points00[1].X = 20;
-                        points00[1].Y = p3[i] - 40;
+                        points00[1].Y = y_linea[i] - 40;
                         points00[2].X = 20;
-                        points00[2].Y = p3[0] + 40;
-                        points00[3].X = p2[0];
-                        points00[3].Y = p3[0];
+                        points00[2].Y = y_linea[0] + 40;
+                        points00[3].X = x_linea[0];
+                        points00[3].Y = y_linea[0];
                         formGraphics.DrawCurve(egraph, points00);
 
                     }
                     else
 
                     {
-                        formGraphics.DrawLine(egraph, p2[NUM_DEV_MAX - 1], p3[NUM_DEV_MAX - 1], p2[NUM_DEV_MAX - 1] + 40, p3[NUM_DEV_MAX - 1]);
-                        formGraphics.DrawLine(egraph, p2[NUM_DEV_MAX - 1] + 40, p3[NUM_DEV_MAX - 1], p2[NUM_DEV_MAX - 1] + 40, p3[NUM_DEV_MAX - 1] + 100);
-                        formGraphics.DrawLine(egraph, p2[NUM_DEV_MAX - 1] + 40, p3[NUM_DEV_MAX - 1] + 100, p2[0], p3[NUM_DEV_MAX - 1] + 100);
+                        formGraphics.DrawLine(egraph, x_linea[num_dev - 1], y_linea[num_dev - 1], x_linea[num_dev - 1] + 40, y_linea[num_dev - 1]);
+                        formGraphics.DrawLine(egraph, x_linea[num_dev - 1] + 40, y_linea[num_dev - 1], x_linea[num_dev - 1] + 40, y_linea[num_dev - 1] + 100);
+                        formGraphics.DrawLine(egraph, x_linea[num_dev - 1] + 40, y_linea[num_dev - 1] + 100, x_linea[0], y_linea[num_dev - 1] + 100);
                         Point[] points00 = new Point[4];
-                        points00[0].X = p2[0];
-                        points00[0].Y = p3[NUM_DEV_MAX - 1] + 100;
+                        points00[0].X = x_linea[0];
+                        points00[0].Y = y_linea[num_dev - 1] + 100;
                         points00[1].X = 20;
-                        points00[1].Y = p3[NUM_DEV_MAX - 1] + 100 - 40;
+                        points00[1].Y = y_linea[num_dev - 1] + 100 - 40;
                         points00[2].X = 20;
-                        points00[2].Y = p3[0] + 40;
-                        points00[3].X = p2[0];
-                        points00[3].Y = p3[0];
+                        points00[2].Y = y_linea[0] + 40;
+                        points00[3].X = x_linea[0];
+                        points00[3].Y = y_linea[0];
                         formGraphics.DrawCurve(egraph, points00);
                     }
                 }
                 else
                 {
-                    if ((p3[i] == p3[i + 1]) || (p3[i + 1] - p3[i]) < 40)
-                        formGraphics.DrawLine(egraph, p2[i], p3[i], p2[i + 1], p3[i + 1]);
+                    if ((y_linea[i] == y_linea[i + 1]) || (y_linea[i + 1] - y_linea[i]) < 40)
+                        formGraphics.DrawLine(egraph, x_linea[i], y_linea[i], x_linea[i + 1], y_linea[i + 1]);
                     else
                     {
                         Point[] points00 = new Point[4];
-                        points00[0].X = p2[i];
-                        points00[0].Y = p3[i];
-                        points00[1].X = p2[i] + 40;
-                        points00[1].Y = p3[i] + 20;
-                        points00[2].X = p2[i + 1] + 40;
-                        points00[2].Y = p3[i + 1] - 20;
-                        points00[3].X = p2[i + 1];
-                        points00[3].Y = p3[i + 1];
+                        points00[0].X = x_linea[i];
+                        points00[0].Y = y_linea[i];
+                        points00[1].X = x_linea[i] + 40;
+                        points00[1].Y = y_linea[i] + 20;
+                        points00[2].X = x_linea[i + 1] + 40;
+                        points00[2].Y = y_linea[i + 1] - 20;
+                        points00[3].X = x_linea[i + 1];
+                        points00[3].Y = y_linea[i + 1];
                         formGraphics.DrawCurve(egraph, points00);
                     }
                 }
@@ -188,15 +188,15 @@ namespace B179_TEST
                 catch { }
                 egraph.EndCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
                 egraph.StartCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
-                button_status[bufferpresenze_ordinate0[i]].Left = p1[i] - 20;
-                button_status[bufferpresenze_ordinate0[i]].Top = p0[i] - 20;
+                button_status[bufferpresenze_ordinate0[i]].Left = x[i] - 20;
+                button_status[bufferpresenze_ordinate0[i]].Top = y[i] - 20;
 
-                if (diag_all.diag[t[i]].source_pkt1 == diag_all.diag[conta[i]].name)
+                if (diag_all.diag[dev0[i]].source_pkt1 == diag_all.diag[prec[i]].name)
                 {
                     conta_frecce = 4;
                     egraph.EndCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
                 }
-                if (diag_all.diag[t[i]].source_pkt1 == diag_all.diag[succ[i]].name)
+                if (diag_all.diag[dev0[i]].source_pkt1 == diag_all.diag[succ[i]].name)
                 {
                     conta_frecce = 8;
                     egraph.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
@@ -206,52 +206,52 @@ namespace B179_TEST
                 try { 
                 if (i == 0)
                 {
-                    if (((NUM_DEV_MAX - 1) / a & 1) == 1)
+                    if (((num_dev - 1) / dev_per_riga & 1) == 1)
                     {
-                        formGraphics.DrawLine(egraph, ctrx[NUM_DEV_MAX - 1], ctry[NUM_DEV_MAX - 1], ctrx[0], ctry[NUM_DEV_MAX - 1]);
+                        formGraphics.DrawLine(egraph, x_linea_b[num_dev - 1], y_linea_b[num_dev - 1], x_linea_b[0], y_linea_b[num_dev - 1]);
                         Point[] points2 = new Point[4];
-                        points2[0].X = ctrx[0];
-                        points2[0].Y = ctry[NUM_DEV_MAX - 1];
+                        points2[0].X = x_linea_b[0];
+                        points2[0].Y = y_linea_b[num_dev - 1];
                         points2[1].X = 30;
-                        points2[1].Y = ctry[NUM_DEV_MAX - 1] - 30;
+                        points2[1].Y = y_linea_b[num_dev - 1] - 30;
                         points2[2].X = 30;
-                        points2[2].Y = ctry[0] + 30;
-                        points2[3].X = ctrx[0];
-                        points2[3].Y = ctry[0];
+                        points2[2].Y = y_linea_b[0] + 30;
+                        points2[3].X = x_linea_b[0];
+                        points2[3].Y = y_linea_b[0];
                         formGraphics.DrawCurve(egraph, points2);
                     }
                     else
                     {
-                        formGraphics.DrawLine(egraph, ctrx[NUM_DEV_MAX - 1], ctry[NUM_DEV_MAX - 1], ctrx[NUM_DEV_MAX - 1], ctry[NUM_DEV_MAX - 1] + 20);
-                        formGraphics.DrawLine(egraph, ctrx[NUM_DEV_MAX - 1], ctry[NUM_DEV_MAX - 1] + 20, ctrx[0], ctry[NUM_DEV_MAX - 1] + 20);
+                        formGraphics.DrawLine(egraph, x_linea_b[num_dev - 1], y_linea_b[num_dev - 1], x_linea_b[num_dev - 1], y_linea_b[num_dev - 1] + 20);
+                        formGraphics.DrawLine(egraph, x_linea_b[num_dev - 1], y_linea_b[num_dev - 1] + 20, x_linea_b[0], y_linea_b[num_dev - 1] + 20);
                         Point[] points2 = new Point[4];
-                        points2[0].X = ctrx[0];
-                        points2[0].Y = ctry[NUM_DEV_MAX - 1] + 20;
+                        points2[0].X = x_linea_b[0];
+                        points2[0].Y = y_linea_b[num_dev - 1] + 20;
                         points2[1].X = 30;
-                        points2[1].Y = ctry[NUM_DEV_MAX - 1] - 10;
+                        points2[1].Y = y_linea_b[num_dev - 1] - 10;
                         points2[2].X = 30;
-                        points2[2].Y = ctry[0] + 30;
-                        points2[3].X = ctrx[0];
-                        points2[3].Y = ctry[0];
+                        points2[2].Y = y_linea_b[0] + 30;
+                        points2[3].X = x_linea_b[0];
+                        points2[3].Y = y_linea_b[0];
                         formGraphics.DrawCurve(egraph, points2);
 
                     }
                 }
                 else
                 {
-                    if ((ctry[i] == ctry[i - 1]) || ctry[i] - ctry[i - 1] < 40)
-                        formGraphics.DrawLine(egraph, ctrx[i], ctry[i], ctrx[i - 1], ctry[i - 1]);
+                    if ((y_linea_b[i] == y_linea_b[i - 1]) || y_linea_b[i] - y_linea_b[i - 1] < 40)
+                        formGraphics.DrawLine(egraph, x_linea_b[i], y_linea_b[i], x_linea_b[i - 1], y_linea_b[i - 1]);
                     else
                     {
                         Point[] points2 = new Point[4];
-                        points2[0].X = ctrx[i];
-                        points2[0].Y = ctry[i];
-                        points2[1].X = ctrx[i] - 40;
-                        points2[1].Y = ctry[i] - 20;
-                        points2[2].X = ctrx[i - 1] - 40;
-                        points2[2].Y = ctry[i - 1] + 20;
-                        points2[3].X = ctrx[i - 1];
-                        points2[3].Y = ctry[i - 1];
+                        points2[0].X = x_linea_b[i];
+                        points2[0].Y = y_linea_b[i];
+                        points2[1].X = x_linea_b[i] - 40;
+                        points2[1].Y = y_linea_b[i] - 20;
+                        points2[2].X = x_linea_b[i - 1] - 40;
+                        points2[2].Y = y_linea_b[i - 1] + 20;
+                        points2[3].X = x_linea_b[i - 1];
+                        points2[3].Y = y_linea_b[i - 1];
                         formGraphics.DrawCurve(egraph, points2);
                     }
                 }
