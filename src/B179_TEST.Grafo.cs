@@ -851,11 +851,11 @@ namespace B179_TEST
 			int[] y = new int[num_dev];
 			int[] x = new int[num_dev];
 			
-			int[] y_c0 = new int[num_dev];
-			int[] y_c1 = new int[num_dev];
+			int[] x_linea = new int[num_dev];
+			int[] y_linea = new int[num_dev];
 			
-			int[] y_c0b = new int[num_dev];
-			int[] y_c1b = new int[num_dev];
+			int[] x_linea_b = new int[num_dev];
+			int[] y_linea_b = new int[num_dev];
 			
 			
 			int dev_per_riga = (panelgrafo.Width - 50) / 60;
@@ -876,22 +876,22 @@ namespace B179_TEST
 				
 				if ((i / dev_per_riga) % 2 == 0)
 				{
-					y_c0[i] = x[i];
-					y_c1[i] = y[i] - 28;
+					x_linea[i] = x[i];
+					y_linea[i] = y[i] - 28;
 					
 					
-					y_c0b[i] = x[i];
-					y_c1b[i] = y[i] + 28;
+					x_linea_b[i] = x[i];
+					y_linea_b[i] = y[i] + 28;
 				}
 				
 				else
 				{
-					y_c0[i] = x[i];
-					y_c1[i] = y[i] + 28;
+					x_linea[i] = x[i];
+					y_linea[i] = y[i] + 28;
 					
 					
-					y_c0b[i] = x[i];
-					y_c1b[i] = y[i] - 28;
+					x_linea_b[i] = x[i];
+					y_linea_b[i] = y[i] - 28;
 				}
 				
 				
@@ -985,22 +985,22 @@ namespace B179_TEST
 						{
 							if (((i / dev_per_riga ) & 1) == 1)
 							{
-								formGraphics.DrawLine(pen, y_c0[i], y_c1[i], y_c0[0], y_c1[i]);
+								formGraphics.DrawLine(pen, x_linea[i], y_linea[i], x_linea[0], y_linea[i]);
 								
 								
 								System.Drawing.Point[] trat = new System.Drawing.Point[4];
 								
-								trat[0].X = y_c0[0];
-								trat[0].Y = y_c1[i];
+								trat[0].X = x_linea[0];
+								trat[0].Y = y_linea[i];
 								
 								trat[1].X = 20;
-								trat[1].Y = y_c1[i]-40;
+								trat[1].Y = y_linea[i]-40;
 								
 								trat[2].X = 20;
-								trat[2].Y = y_c1[0]+40;
+								trat[2].Y = y_linea[0]+40;
 								
-								trat[3].X = y_c0[0];
-								trat[3].Y = y_c1[0];
+								trat[3].X = x_linea[0];
+								trat[3].Y = y_linea[0];
 								
 								formGraphics.DrawCurve(pen, trat);
 							}
@@ -1010,31 +1010,31 @@ namespace B179_TEST
 							
 							else
 							{
-								formGraphics.DrawLine(pen, y_c0[num_dev-1], y_c1[num_dev-1], y_c0[num_dev-1]+40, y_c1[num_dev-1]);
+								formGraphics.DrawLine(pen, x_linea[num_dev-1], y_linea[num_dev-1], x_linea[num_dev-1]+40, y_linea[num_dev-1]);
 								
 								
-								formGraphics.DrawLine(pen, y_c0[num_dev-1]+40, y_c1[num_dev-1], y_c0[num_dev-1]+40, y_c1[num_dev-1]+100);
+								formGraphics.DrawLine(pen, x_linea[num_dev-1]+40, y_linea[num_dev-1], x_linea[num_dev-1]+40, y_linea[num_dev-1]+100);
 
 								
 								
-								formGraphics.DrawLine(pen, y_c0[num_dev-1]+40, y_c1[num_dev-1]+100, y_c0[0], y_c1[num_dev-1]+100);
+								formGraphics.DrawLine(pen, x_linea[num_dev-1]+40, y_linea[num_dev-1]+100, x_linea[0], y_linea[num_dev-1]+100);
 								
 								
 								
 								
 								System.Drawing.Point[] trat = new System.Drawing.Point[4];
 								
-								trat[0].X = y_c0[0];
-								trat[0].Y = y_c1[num_dev-1]+100;
+								trat[0].X = x_linea[0];
+								trat[0].Y = y_linea[num_dev-1]+100;
 								
 								trat[1].X = 20;
-								trat[1].Y = y_c1[num_dev-1]+100-40;
+								trat[1].Y = y_linea[num_dev-1]+100-40;
 								
 								trat[2].X = 20;
-								trat[2].Y = y_c1[0]+40;
+								trat[2].Y = y_linea[0]+40;
 								
-								trat[3].X = y_c0[0];
-								trat[3].Y = y_c1[0];
+								trat[3].X = x_linea[0];
+								trat[3].Y = y_linea[0];
 								
 								formGraphics.DrawCurve(pen, trat);
 							}
@@ -1046,29 +1046,29 @@ namespace B179_TEST
 						
 						else
 						{
-							if (y_c1[i] == y_c1[i+1])
-								formGraphics.DrawLine(pen, y_c0[i], y_c1[i], y_c0[i+1], y_c1[i+1]);
+							if (y_linea[i] == y_linea[i+1])
+								formGraphics.DrawLine(pen, x_linea[i], y_linea[i], x_linea[i+1], y_linea[i+1]);
 							
 							else
-								if ((y_c1[i+1]- y_c1[i]) < 40)
-								formGraphics.DrawLine(pen, y_c0[i], y_c1[i], y_c0[i+1], y_c1[i+1]);
+								if ((y_linea[i+1]- y_linea[i]) < 40)
+								formGraphics.DrawLine(pen, x_linea[i], y_linea[i], x_linea[i+1], y_linea[i+1]);
 							
 							else
 							{
 								
 								System.Drawing.Point[] trat = new System.Drawing.Point[4];
 								
-								trat[0].X = y_c0[i];
-								trat[0].Y = y_c1[i];
+								trat[0].X = x_linea[i];
+								trat[0].Y = y_linea[i];
 								
-								trat[1].X = y_c0[i]+40;
-								trat[1].Y = y_c1[i]+20;
+								trat[1].X = x_linea[i]+40;
+								trat[1].Y = y_linea[i]+20;
 								
-								trat[2].X = y_c0[i+1]+40;
-								trat[2].Y = y_c1[i+1]-20;
+								trat[2].X = x_linea[i+1]+40;
+								trat[2].Y = y_linea[i+1]-20;
 								
-								trat[3].X = y_c0[i+1];
-								trat[3].Y = y_c1[i+1];
+								trat[3].X = x_linea[i+1];
+								trat[3].Y = y_linea[i+1];
 								
 								formGraphics.DrawCurve(pen, trat);
 							}
@@ -1153,22 +1153,22 @@ namespace B179_TEST
 							if ((((num_dev-1) / dev_per_riga) & 1) == 1)
 							{
 								
-								formGraphics.DrawLine(pen, y_c0b[num_dev-1], y_c1b[num_dev-1], y_c0b[0], y_c1b[num_dev-1]);
+								formGraphics.DrawLine(pen, x_linea_b[num_dev-1], y_linea_b[num_dev-1], x_linea_b[0], y_linea_b[num_dev-1]);
 								
 								
 								System.Drawing.Point[] trat = new System.Drawing.Point[4];
 								
-								trat[0].X = y_c0b[0];
-								trat[0].Y = y_c1b[num_dev-1];
+								trat[0].X = x_linea_b[0];
+								trat[0].Y = y_linea_b[num_dev-1];
 								
 								trat[1].X = 30;
-								trat[1].Y = y_c1b[num_dev-1]-30;
+								trat[1].Y = y_linea_b[num_dev-1]-30;
 								
 								trat[2].X = 30;
-								trat[2].Y = y_c1b[0]+30;
+								trat[2].Y = y_linea_b[0]+30;
 								
-								trat[3].X = y_c0b[0];
-								trat[3].Y = y_c1b[0];
+								trat[3].X = x_linea_b[0];
+								trat[3].Y = y_linea_b[0];
 								
 								formGraphics.DrawCurve(pen, trat);
 								
@@ -1178,26 +1178,26 @@ namespace B179_TEST
 							else
 							{
 								
-								formGraphics.DrawLine(pen, y_c0b[num_dev-1], y_c1b[num_dev-1], y_c0b[num_dev-1], y_c1b[num_dev-1]+20);
+								formGraphics.DrawLine(pen, x_linea_b[num_dev-1], y_linea_b[num_dev-1], x_linea_b[num_dev-1], y_linea_b[num_dev-1]+20);
 								
 
-								formGraphics.DrawLine(pen, y_c0b[num_dev-1], y_c1b[num_dev-1]+20, y_c0b[0], y_c1b[num_dev-1]+20);
+								formGraphics.DrawLine(pen, x_linea_b[num_dev-1], y_linea_b[num_dev-1]+20, x_linea_b[0], y_linea_b[num_dev-1]+20);
 								
 								
 								
 								System.Drawing.Point[] trat = new System.Drawing.Point[4];
 								
-								trat[0].X = y_c0b[0];
-								trat[0].Y = y_c1b[num_dev-1]+20;
+								trat[0].X = x_linea_b[0];
+								trat[0].Y = y_linea_b[num_dev-1]+20;
 								
 								trat[1].X = 30;
-								trat[1].Y = y_c1b[num_dev-1]-10;
+								trat[1].Y = y_linea_b[num_dev-1]-10;
 								
 								trat[2].X = 30;
-								trat[2].Y = y_c1b[0]+30;
+								trat[2].Y = y_linea_b[0]+30;
 								
-								trat[3].X = y_c0b[0];
-								trat[3].Y = y_c1b[0];
+								trat[3].X = x_linea_b[0];
+								trat[3].Y = y_linea_b[0];
 								
 								formGraphics.DrawCurve(pen, trat);
 							}
@@ -1208,29 +1208,29 @@ namespace B179_TEST
 						
 						else
 						{
-							if (y_c1b[i] == y_c1b[i-1])
-								formGraphics.DrawLine(pen, y_c0b[i], y_c1b[i], y_c0b[i-1], y_c1b[i-1]);
+							if (y_linea_b[i] == y_linea_b[i-1])
+								formGraphics.DrawLine(pen, x_linea_b[i], y_linea_b[i], x_linea_b[i-1], y_linea_b[i-1]);
 							
 							else
-								if ((y_c1b[i]- y_c1b[i-1]) < 40)
-								formGraphics.DrawLine(pen, y_c0b[i], y_c1b[i], y_c0b[i-1], y_c1b[i-1]);
+								if ((y_linea_b[i]- y_linea_b[i-1]) < 40)
+								formGraphics.DrawLine(pen, x_linea_b[i], y_linea_b[i], x_linea_b[i-1], y_linea_b[i-1]);
 							
 							else
 							{
 								
 								System.Drawing.Point[] trat = new System.Drawing.Point[4];
 								
-								trat[0].X = y_c0b[i];
-								trat[0].Y = y_c1b[i];
+								trat[0].X = x_linea_b[i];
+								trat[0].Y = y_linea_b[i];
 								
-								trat[1].X = y_c0b[i]-40;
-								trat[1].Y = y_c1b[i]-20;
+								trat[1].X = x_linea_b[i]-40;
+								trat[1].Y = y_linea_b[i]-20;
 								
-								trat[2].X = y_c0b[i-1]-40;
-								trat[2].Y = y_c1b[i-1]+20;
+								trat[2].X = x_linea_b[i-1]-40;
+								trat[2].Y = y_linea_b[i-1]+20;
 								
-								trat[3].X = y_c0b[i-1];
-								trat[3].Y = y_c1b[i-1];
+								trat[3].X = x_linea_b[i-1];
+								trat[3].Y = y_linea_b[i-1];
 								
 								formGraphics.DrawCurve(pen, trat);
 							}
