@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md, each started as the user starts it.
+// One test a job, each started as the user starts it.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -23,7 +23,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J01_start_reads_config_and_lists_devices()
+		public void Start_reads_config_and_lists_devices()
 		{
 			File.WriteAllLines("config.CNY", new[] { "True", IP, "2007", "COM1", "9600", "5", "False", Progetto(0), "3", "fw.bin", "True", "False", "True", "False" });
 			form = new global::B179_TEST.B179_TEST();
@@ -40,7 +40,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J02_connection_window_switches_fields_and_lists_ports()
+		public void Connection_window_switches_fields_and_lists_ports()
 		{
 			Apri();
 			Form connessione = Campo<Form>("connection");
@@ -59,7 +59,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J03_parameters_window_lists_banks_and_picks_one()
+		public void Parameters_window_lists_banks_and_picks_one()
 		{
 			Apri();
 			Controllo<TextBox>("parameters", "projectnameBox").Text = Progetto(0, 10);
@@ -77,7 +77,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J04_show_table_lists_the_ring()
+		public void Show_table_lists_the_ring()
 		{
 			Apri();
 			Clic("sHOWTABLEToolStripMenuItem");
@@ -93,7 +93,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J05_loop_graphs_draw_the_ring_as_a_circle_and_follow_resize()
+		public void Loop_graphs_draw_the_ring_as_a_circle_and_follow_resize()
 		{
 			Apri();
 			Clic("sHOWLOOP1ToolStripMenuItem1");
@@ -123,7 +123,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J06_sample_graph_of_n_devices()
+		public void Sample_graph_of_n_devices()
 		{
 			Apri();
 			Tasti(Keys.F1, Keys.F1, Keys.F1);
@@ -153,7 +153,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J07_full_test_fills_counters_and_totals()
+		public void Full_test_fills_counters_and_totals()
 		{
 			Apri();
 			Clic("sHOWTABLEToolStripMenuItem");
@@ -179,7 +179,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J08_reset_full_test_zeroes_the_counters()
+		public void Reset_full_test_zeroes_the_counters()
 		{
 			Apri();
 			Clic("sHOWTABLEToolStripMenuItem");
@@ -191,7 +191,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J09_clicking_rows_opens_summary_and_device_windows()
+		public void Clicking_rows_opens_summary_and_device_windows()
 		{
 			Apri();
 			Clic("sHOWTABLEToolStripMenuItem");
@@ -207,7 +207,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J10_modbus_poll_of_one_device_shows_a_box()
+		public void Modbus_poll_of_one_device_shows_a_box()
 		{
 			Apri();
 			Tasti(Keys.F1, Keys.F1, Keys.F1);
@@ -220,7 +220,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J11_reset_counters_of_one_device()
+		public void Reset_counters_of_one_device()
 		{
 			Apri();
 			Tasti(Keys.F1, Keys.F1, Keys.F1);
@@ -230,7 +230,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J12_set_relay_of_one_device()
+		public void Set_relay_of_one_device()
 		{
 			Apri();
 			Tasti(Keys.F1, Keys.F1, Keys.F1);
@@ -258,7 +258,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J13_automatic_test_every_two_seconds_redraws_only_on_change()
+		public void Automatic_test_every_two_seconds_redraws_only_on_change()
 		{
 			Apri();
 			CheckBox continuo = Controllo<CheckBox>("connection", "continous");
@@ -280,7 +280,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J14_print_grid_saves_devices_csv()
+		public void Print_grid_saves_devices_csv()
 		{
 			Apri();
 			Clic("sHOWTABLEToolStripMenuItem");
@@ -295,7 +295,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J15_status_boot_version_and_mode_changes()
+		public void Status_boot_version_and_mode_changes()
 		{
 			Apri();
 			Clic("rEADSTATUSToolStripMenuItem");
@@ -328,7 +328,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J16_update_firmware_and_hardware_in_boot_mode()
+		public void Update_firmware_and_hardware_in_boot_mode()
 		{
 			Apri();
 			byte[] fw = File.ReadAllBytes(Controllo<TextBox>("parameters", "BinfileBox").Text = File_di(600, "fw.bin"));
@@ -352,7 +352,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J17_update_net_command_and_update_all()
+		public void Update_net_command_and_update_all()
 		{
 			Apri();
 			Clic("uPDATENETCOMMANDToolStripMenuItem");
@@ -367,7 +367,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J18_update_firmware_of_the_connected_device()
+		public void Update_firmware_of_the_connected_device()
 		{
 			Apri();
 			byte[] fw = File.ReadAllBytes(Controllo<TextBox>("parameters", "BinfileBox").Text = File_di(400, "fw.bin"));
@@ -382,7 +382,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J19_setup_network_device_writes_its_bank()
+		public void Setup_network_device_writes_its_bank()
 		{
 			Apri();
 			Controllo<TextBox>("parameters", "projectnameBox").Text = Path.Combine(Cartella, "proj");
@@ -396,7 +396,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J20_keys_unlock_extra_switch_panels_and_shrink()
+		public void Keys_unlock_extra_switch_panels_and_shrink()
 		{
 			Apri();
 			Tasti(Keys.F1, Keys.F1, Keys.A, Keys.F1);
@@ -416,7 +416,7 @@ namespace B179_TEST.Tests
 		}
 
 		[Fact]
-		public void J21_close_saves_the_settings()
+		public void Close_saves_the_settings()
 		{
 			Apri();
 			Controllo<TextBox>("connection", "textBox_ID_DEVICE").Text = "7";
