@@ -41,7 +41,7 @@ namespace B179_TEST
      
                 case Keys.F1:
                     
-                    if (ctrl2 == true)
+                    if (f1_premuto_due_volte == true)
                     {
                         this.eXTRAToolStripMenuItem.Visible = true;
                         this.sETUPNETWORKDEVICEToolStripMenuItem.Visible = true;
@@ -55,13 +55,13 @@ namespace B179_TEST
                         connection.onTCP.Visible = true;
                     
                     }
-                    else if (ctrl1 == true)
+                    else if (f1_premuto == true)
                     {
-                        ctrl2 = true;
+                        f1_premuto_due_volte = true;
                         visualizza_mainpanel();
                        
                     }
-                    else ctrl1 = true;
+                    else f1_premuto = true;
                     break;
 
                 case Keys.F2:
@@ -86,14 +86,14 @@ namespace B179_TEST
                     visualizza_panelgrafo();
                     break;
                 case Keys.F9:
-                    if (ctrl2 == true) modbus_esegui_lettura(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
+                    if (f1_premuto_due_volte == true) modbus_esegui_lettura(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
                     break;
                 case Keys.F10:
-                    if (ctrl2 == true) modbus_esegui_reset(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
+                    if (f1_premuto_due_volte == true) modbus_esegui_reset(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
                     break;
                
                 case Keys.F12:
-                    if (ctrl2 == true)
+                    if (f1_premuto_due_volte == true)
                     {
                         this.Top = 0;
                         this.Left = 0;
@@ -106,7 +106,7 @@ namespace B179_TEST
                 case Keys.Return:
                     break;
                 default :
-                    ctrl1 = false;ctrl2 = false;
+                    f1_premuto = false;f1_premuto_due_volte = false;
 			        break;
             }
         }

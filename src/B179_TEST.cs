@@ -34,7 +34,7 @@ namespace B179_TEST
 		uint tot_errori, tot_pacchetti_ricevuti, tot_bytes_ricevuti, global_tempo_di_test;
 		int name_del_connesso, showloop, num_dev_set, trovati_su_loop_1, trovati_su_loop_2, contatore_errori;
 		int flags, startprg, stopprg, crcprg, startfpga, stopfpga, crcfpga;
-		bool boot_mode, error_seriale, obbligato, showgraph, grafocampione, stringa_diag_cambiata, ctrl1, ctrl2;
+		bool boot_mode, error_seriale, obbligato, showgraph, grafocampione, stringa_diag_cambiata, f1_premuto, f1_premuto_due_volte;
 		System.IO.FileStream inputfile;
 		System.IO.BinaryReader rinputfile;
 		
