@@ -443,7 +443,7 @@ namespace B179_TEST
                            cont = 0;
                        }
 
-                       if (j % 256 == 0)
+                       if (j % numbyte == 0)
                        {
 
                            progressBar1.Value = j;
