@@ -86,10 +86,18 @@ namespace B179_TEST
                     visualizza_panelgrafo();
                     break;
                 case Keys.F9:
-                    if (f1_premuto_due_volte == true) modbus_esegui_lettura(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
+                    try
+                    {
+                        if (f1_premuto_due_volte == true) modbus_esegui_lettura(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
+                    }
+                    catch (Exception msgerr) { MessageBox.Show(msgerr.Message, " ID DEVICE ", MessageBoxButtons.OK); }
                     break;
                 case Keys.F10:
-                    if (f1_premuto_due_volte == true) modbus_esegui_reset(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
+                    try
+                    {
+                        if (f1_premuto_due_volte == true) modbus_esegui_reset(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
+                    }
+                    catch (Exception msgerr) { MessageBox.Show(msgerr.Message, " ID DEVICE ", MessageBoxButtons.OK); }
                     break;
                
                 case Keys.F12:

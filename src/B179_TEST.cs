@@ -105,7 +105,11 @@ namespace B179_TEST
 		
 		private void mODBUSPOLLDEVICEToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			modbus_esegui_lettura(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text),true);
+			try
+			{
+				modbus_esegui_lettura(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text),true);
+			}
+			catch (Exception msgerr) { MessageBox.Show(msgerr.Message, " ID DEVICE ", MessageBoxButtons.OK); }
 		}
 		
 		
@@ -198,9 +202,9 @@ namespace B179_TEST
 				Griglia.Rows[i].Cells[20].Value = riassunto_diagnostica.textBox_TIME.Text;
 				Griglia.Rows[i].Cells[21].Value = "";
 			}
-			catch
+			catch (Exception msgerr)
 			{
-			
+				MessageBox.Show(msgerr.Message, " FULL TEST ERROR ", MessageBoxButtons.OK);
 			}
 		}
 		
@@ -219,7 +223,11 @@ namespace B179_TEST
 		
 		private void rESETCOUNTERSINDEVICEToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			modbus_esegui_reset(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text),true);
+			try
+			{
+				modbus_esegui_reset(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text),true);
+			}
+			catch (Exception msgerr) { MessageBox.Show(msgerr.Message, " ID DEVICE ", MessageBoxButtons.OK); }
 		}
 		
 		
@@ -249,20 +257,19 @@ namespace B179_TEST
 					Griglia.Rows[i].Cells[20].Value = 0;
 					Griglia.Rows[i].Cells[21].Value = "";
 				}
+				
+				i = Griglia.RowCount - 1;
+				Griglia.Rows[i].Cells[16].Value = 0;
+				Griglia.Rows[i].Cells[17].Value = 0;
+				Griglia.Rows[i].Cells[18].Value = 0;
+				Griglia.Rows[i].Cells[19].Value = "";
+				Griglia.Rows[i].Cells[20].Value = 0;
+				Griglia.Rows[i].Cells[21].Value = "";
 			}
-			catch
+			catch (Exception msgerr)
 			{
-			
+				MessageBox.Show(msgerr.Message, " RESET FULL TEST ERROR ", MessageBoxButtons.OK);
 			}
-			
-			
-			i = Griglia.RowCount - 1;
-			Griglia.Rows[i].Cells[16].Value = 0;
-			Griglia.Rows[i].Cells[17].Value = 0;
-			Griglia.Rows[i].Cells[18].Value = 0;
-			Griglia.Rows[i].Cells[19].Value = "";
-			Griglia.Rows[i].Cells[20].Value = 0;
-			Griglia.Rows[i].Cells[21].Value = "";
 			this.Focus();
 		}
 		
@@ -355,9 +362,10 @@ namespace B179_TEST
 			int i,j;
 			string mystr;
 			
-			System.IO.StreamWriter tw = new System.IO.StreamWriter(str);
+			System.IO.StreamWriter tw = null;
 			try
 			{
+				tw = new System.IO.StreamWriter(str);
 				tw.WriteLine("ID,TYPE,NUM FIBRE,CONN F 1, CONN F 2,VERSION, IO,IN1,IN2,IN3,IN4,OUT1,OUT2,OUT3,OUT4,DESCRIPTION,ERRORS,PACKETS,BYTES,PPM,TIME TEST,BAND USE,");
 				for (i = 0; i < Griglia.RowCount; i++)
 				{
@@ -384,7 +392,8 @@ namespace B179_TEST
 			{
 				Console.WriteLine("No print file:");
 				Console.WriteLine(msgerr.Message);
-				tw.Close();
+				MessageBox.Show(msgerr.Message, "No print file:", MessageBoxButtons.OK);
+				if (tw != null) tw.Close();
 			}
 		}
 		
@@ -392,6 +401,7 @@ namespace B179_TEST
 		{
 			Font printFont = new Font("Arial", 35, FontStyle.Regular);
 			e.Graphics.DrawString(global_dev_str, printFont, Brushes.Black, 10, 10);
+			printFont.Dispose();
 			
 		}
 		
@@ -402,7 +412,11 @@ namespace B179_TEST
 		
 		private void sETRELAYONTHEDEVICEToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			modbus_esegui_relay(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text),true);
+			try
+			{
+				modbus_esegui_relay(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text),true);
+			}
+			catch (Exception msgerr) { MessageBox.Show(msgerr.Message, " ID DEVICE ", MessageBoxButtons.OK); }
 		}
 
 		#region Windows Form Designer generated code
