@@ -164,17 +164,16 @@ namespace B179_TEST
             byte[] sendbytes = Encoding.ASCII.GetBytes(str);
             UdpClient udpClient = new UdpClient(port);
 
-
-            udpClient.Client.ReceiveTimeout = delay;
-
-            udpClient.Connect(ipaddress, port);
-           
-            udpClient.Send(sendbytes, sendbytes.Length);
-        
-            IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
-
             try
             {
+                udpClient.Client.ReceiveTimeout = delay;
+
+                udpClient.Connect(ipaddress, port);
+
+                udpClient.Send(sendbytes, sendbytes.Length);
+
+                IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
+
                 Byte[] receiveBytes = udpClient.Receive(ref RemoteIpEndPoint);
 
                 read = System.Text.Encoding.UTF8.GetString(receiveBytes, 0, receiveBytes.Length);
@@ -221,18 +220,16 @@ namespace B179_TEST
             byte[] bytes = Encoding.ASCII.GetBytes(str);
             UdpClient udpClient = new UdpClient(port);
 
-
-            udpClient.Client.ReceiveTimeout = delay;
-
-            
-                udpClient.Connect(connection.addressip.Text, port);
-          
-            udpClient.Send(bytes, bytes.Length);
-        
-            IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
-
             try
             {
+                udpClient.Client.ReceiveTimeout = delay;
+
+                udpClient.Connect(connection.addressip.Text, port);
+
+                udpClient.Send(bytes, bytes.Length);
+
+                IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
+
                 Byte[] receiveBytes = udpClient.Receive(ref RemoteIpEndPoint);
                 if (display) testo_da_mostrare.Text = System.Text.Encoding.UTF8.GetString(receiveBytes, 0, receiveBytes.Length);
             }
@@ -475,10 +472,10 @@ namespace B179_TEST
 
                        }
                    }
-                   inputfile.Close();
  
                    flags |= 0x02;
                }
+               inputfile.Close();
                if (risposta != 0)
                {
                    suona(500, 500);
@@ -566,7 +563,6 @@ namespace B179_TEST
                           cont = 0;
                       }
                    }
-                  inputfile.Close();
                    if(retcode==0)
                    {
                        if (boot_mode)
@@ -578,6 +574,7 @@ namespace B179_TEST
                        else flags |= 0x01;
                    }
                }
+               inputfile.Close();
                if (retcode != 0)
                {
                    suona(500, 500);
