@@ -17,6 +17,7 @@ namespace B179_TEST
             int num_dev;
             num_dev_set = ShowInputDialog("Insert the number of devices in the NET ");
             num_dev = num_dev_set;
+            if (num_dev == 0) return;
             // imposta griglia devices
             grafocampione = true;
             formGraphics.Clear(Color.FromArgb(40, 40, 40));
@@ -99,8 +100,8 @@ namespace B179_TEST
                 prec[i] = dev0[i] - 1;
                 if (prec[i] < 1) prec[i] = num_dev;
             }
-            formGraphics.DrawString("LOOP  1", button_status[dev0[0]].Font, new SolidBrush(Color.White), 3, 26);
-            formGraphics.DrawString("LOOP  2", button_status[dev0[1]].Font, new SolidBrush(Color.White), 3, 52);
+            formGraphics.DrawString("LOOP  1", button_status[dev0[0]].Font, Brushes.White, 3, 26);
+            formGraphics.DrawString("LOOP  2", button_status[dev0[1]].Font, Brushes.White, 3, 52);
 
             for (i = 0; i < num_dev; i++)
             {
@@ -109,9 +110,10 @@ namespace B179_TEST
 
                 conta_frecce = 0;
 
-                formGraphics.DrawEllipse(new Pen(Color.White, 5), points[i].X - 20, points[i].Y - 20, 40, 40);
+                using (Pen cerchio = new Pen(Color.White, 5))
+                    formGraphics.DrawEllipse(cerchio, points[i].X - 20, points[i].Y - 20, 40, 40);
                 formGraphics.DrawString(dev0[i].ToString(), button_status[dev0[i]].Font,
-               new SolidBrush(Color.YellowGreen), points[i].X - 6, points[i].Y - 6);
+               Brushes.YellowGreen, points[i].X - 6, points[i].Y - 6);
 
                 //************* SAVE STATUS BUTTONS IN NEW POSITION
                 button_status[bufferpresenze_ordinate1[i]].Left = x[i] - 20;
@@ -257,6 +259,7 @@ namespace B179_TEST
                 }
                 }
                 catch { }
+                egraph.Dispose();
             }
             mostra_colori();
         }

@@ -324,15 +324,19 @@ namespace B179_TEST
 			
 			
 			
-			inputBox.ShowDialog();
-			
-			try
+			using (inputBox)
 			{
-				return Convert.ToInt16(textBox.Text);
-			}
-			catch
-			{
-				return 100;
+				if (inputBox.ShowDialog() != DialogResult.OK)
+					return 0;
+				
+				try
+				{
+					return Convert.ToInt16(textBox.Text);
+				}
+				catch
+				{
+					return 100;
+				}
 			}
 		}
 		
@@ -421,7 +425,7 @@ namespace B179_TEST
 				
 				dev0[i] = diag_all.diag[bufferpresenze_ordinate0[i]].name;
 				
-				if (i < num_dev)
+				if (i < num_dev-1)
 					succ[i] = bufferpresenze_ordinate0[i+1];
 				
 				else
@@ -439,7 +443,7 @@ namespace B179_TEST
 				dev0b[i] = diag_all.diag[bufferpresenze_ordinate1[i]].name;
 				
 				
-				if (i < num_dev)
+				if (i < num_dev-1)
 					succ_b[i] = bufferpresenze_ordinate1[i+1];
 				
 				else
