@@ -86,18 +86,10 @@ namespace B179_TEST
                     visualizza_panelgrafo();
                     break;
                 case Keys.F9:
-                    try
-                    {
-                        if (f1_premuto_due_volte == true) modbus_esegui_lettura(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
-                    }
-                    catch (Exception msgerr) { MessageBox.Show(msgerr.Message, " ID DEVICE ", MessageBoxButtons.OK); }
+                    if (f1_premuto_due_volte == true) mODBUSPOLLDEVICEToolStripMenuItem_Click(sender, e);
                     break;
                 case Keys.F10:
-                    try
-                    {
-                        if (f1_premuto_due_volte == true) modbus_esegui_reset(Convert.ToUInt16(connection.textBox_ID_DEVICE.Text), true);
-                    }
-                    catch (Exception msgerr) { MessageBox.Show(msgerr.Message, " ID DEVICE ", MessageBoxButtons.OK); }
+                    if (f1_premuto_due_volte == true) rESETCOUNTERSINDEVICEToolStripMenuItem_Click(sender, e);
                     break;
                
                 case Keys.F12:
